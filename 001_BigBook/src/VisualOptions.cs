@@ -1,0 +1,14 @@
+namespace BigBook
+{
+    /// <summary>
+    /// Ways a speech description can be shown.
+    /// </summary>
+    public enum VisualOptions
+    {
+        IconOnly,
+        IconAndDescription,
+        IconAndInline,
+        InlineOnly,
+        InlineAndDescription
+    }
+}

@@ -1,0 +1,208 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+using System.IO;
+
+using System.Management;
+using System.Windows.Media.Effects;
+
+using PedDocumentLib;
+using  PedDocumentLib.Handlers;
+using BigBook.Properties;
+
+namespace BigBook.Windows
+{
+    public partial class WinDownload : Window
+    {
+        
+
+        private string Version = "";
+        private string Minor = "";
+
+
+        
+        private Window Lg;
+        public string FilePathToOpen = "";
+        public string TargetPath = "";
+
+        public WinDownload()
+        {
+            InitializeComponent();
+        }
+
+        private void btnLgIn_Click(object sender, RoutedEventArgs e)
+        {
+        }
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+            Close();
+        }
+
+        private void btnNext_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                if(lstBooks.SelectedIndex == -1)
+                {
+                    return;
+                }
+                Book currBook = lstBooks.SelectedItem as Book;
+                if (currBook.Path != "")
+                {
+                    FilePathToOpen = currBook.Path;
+                    DialogResult = true;
+                    Close();
+                    string stat_xdata = Properties.Settings.Default.MathMLStyle;
+                    
+                     stat_xdata = PEDDocument.ZipString(stat_xdata);
+                    stat_xdata= stat_xdata == string.Empty?"0": stat_xdata;
+                   Models.Stat.LogBuffer.AddLog(stat_xdata, Models.Stat.LogLine.LogEvents.Book_Download, 0);
+                    return;
+                }
+
+                if (System.Windows.Forms.MessageBox.Show( Properties.Resources.DownloadMsg, Properties.Resources.DownloadFile, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) ==
+                    System.Windows.Forms.DialogResult.No)
+                {
+                    return;
+                }
+                WinDownloadProgress prog1 = new WinDownloadProgress();
+                prog1.SetPath(TargetPath, currBook);
+                prog1.Closed += Prog_Closed;
+
+                prog1.Start();
+
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private void Prog_Closed(object sender, EventArgs e)
+        {
+
+            if ((sender as WinDownloadProgress).LoadSuccess)
+            {
+                DialogResult = true;
+                FilePathToOpen = (sender as WinDownloadProgress).EDUFileName();
+            }
+            else
+            {
+                DialogResult = false;
+            }
+            Close();
+        }
+
+        private void btnCancel_Click_1(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+            Close();
+        }
+
+        private string PCID()
+        {
+            ManagementObjectSearcher retMOS = new ManagementObjectSearcher("Select * From Win32_processor");
+            ManagementObjectCollection retMoc = retMOS.Get();
+            string cpuid = "";
+            foreach (ManagementObject mo in retMoc)
+            {
+                cpuid = mo["ProcessorID"].ToString();
+            }
+
+            ManagementObject disk = new ManagementObject("win32_logicaldisk.deviceid=\"c:\"");
+            disk.Get();
+            string SavenID = disk["VolumeSerialNumber"].ToString();
+
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_BaseBoard");
+            ManagementObjectCollection mbsList = searcher.Get();
+            String MotherBoardID = "";
+            foreach (ManagementObject mo in mbsList)
+            {
+                MotherBoardID = (string)mo["SerialNumber"];
+            }
+
+            return cpuid + SavenID + MotherBoardID;
+
+
+
+        }
+        private void Btn2_Click(object sender, RoutedEventArgs e)
+        {
+            if (Lg != null)
+            {
+                Lg.DialogResult = true;
+                Lg.Close();
+            }
+        }
+
+        private void Btn1_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+
+        }
+
+       
+        private void TextBlock_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                if (e.ClickCount == 2)
+                {
+                    btnNext_Click(sender, null);
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+        private void TextBlock_KeyDown(object sender, KeyEventArgs e)
+        {
+            try
+            {
+                if (e.Key == Key.Enter)
+                {
+                    btnNext_Click(sender, null);
+
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        private void lstBooks_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                btnNext_Click(sender, null);
+
+                return;
+            }
+            else if(e.Key==Key.Delete)
+            {
+                if (lstBooks.SelectedItem is Book && (lstBooks.SelectedItem as Book).Path != "")
+                {
+                    if(System.Windows.Forms.MessageBox.Show(Properties.Resources.DeleteMsg+lstBooks.SelectedItem.ToString()+" ?", Properties.Resources.DeleteFile, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        File.Delete((lstBooks.SelectedItem as Book).Path);
+                        System.Windows.Forms.MessageBox.Show(Properties.Resources.File +(lstBooks.SelectedItem as Book).Path + Properties.Resources.Deleted);
+                        DialogResult = false;
+                        Close();
+
+                    }
+                }
+            }
+
+        }
+    }
+}
