@@ -8,7 +8,10 @@ namespace NakdanAPI
 {
     public class NakdanAPI : WebClient
     {
-        string baseUrl = "https://nakdan.dicta.org.il/api";
+        /// <summary>
+        /// The address of the vowel-marking service; set it to point every client at another one.
+        /// </summary>
+        public static string BaseUrl = "https://nakdan.dicta.org.il/api";
 
         public NakdanAPI()
         {
@@ -28,7 +31,7 @@ namespace NakdanAPI
             byte[] response = null;
           
             response = this.UploadData(
-                 this.baseUrl, strJsonbyte);
+                 BaseUrl, strJsonbyte);
               
             return JsonConvert.DeserializeObject<WordOptions[]>(Encoding.UTF8.GetString(response));
 
