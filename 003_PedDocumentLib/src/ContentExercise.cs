@@ -95,6 +95,30 @@ namespace PedDocumentLib
             return Res;
 
         }
+        /// <summary>
+        /// One paragraph: the text parts as runs, and an answer box (a TextBox) for each "--" part,
+        /// in order.
+        /// </summary>
+        internal override System.Windows.Documents.Block GetBlock()
+        {
+            if (Parts == null)
+            {
+                return base.GetBlock();
+            }
+            System.Windows.Documents.Paragraph NewPara = new System.Windows.Documents.Paragraph();
+            foreach (string P in Parts)
+            {
+                if (P == "--")
+                {
+                    NewPara.Inlines.Add(new System.Windows.Documents.InlineUIContainer(new System.Windows.Controls.TextBox { MinWidth = 100 }));
+                }
+                else
+                {
+                    NewPara.Inlines.Add(new System.Windows.Documents.Run(P));
+                }
+            }
+            return NewPara;
+        }
         public override string TextContent
         {
             get { return base.TextContent; }

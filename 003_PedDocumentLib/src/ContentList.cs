@@ -51,6 +51,21 @@ namespace PedDocumentLib
 
             return h;
         }
+        internal override System.Windows.Documents.Block GetBlock()
+        {
+            System.Windows.Documents.List NewList = new System.Windows.Documents.List();
+            if (ObjectType == ContentType.NumberList)
+            {
+                NewList.MarkerStyle = System.Windows.TextMarkerStyle.Decimal;
+            }
+            foreach (ContentObject l in Childrens)
+            {
+                System.Windows.Documents.ListItem Item = new System.Windows.Documents.ListItem();
+                Item.Blocks.Add(l.GetBlock());
+                NewList.ListItems.Add(Item);
+            }
+            return NewList;
+        }
         internal void AddChild(ContentObject co)
         {
             // If any assignment throws, the child is silently left out of the list.

@@ -79,6 +79,38 @@ namespace PedDocumentLib
             return new[] { Item }.Concat(Inner);
         }
 
+        /// <summary>
+        /// The blocks that show the book, in reading order, each tagged with the object it shows;
+        /// so are the blocks of table cells and list items.
+        /// </summary>
+        public List<System.Windows.Documents.Block> GetBlocks()
+        {
+            return pMyObjects.Select(x => TagBlock(x.GetBlock(), x)).ToList();
+        }
+
+        private static System.Windows.Documents.Block TagBlock(System.Windows.Documents.Block MyBlock, ContentObject Item)
+        {
+            MyBlock.Tag = Item;
+            if (Item is ContentTable)
+            {
+                var Cells = ((System.Windows.Documents.Table)MyBlock).RowGroups.SelectMany(x => x.Rows).SelectMany(x => x.Cells).ToList();
+                var CellObjects = (Item as ContentTable).Rows.SelectMany(x => x).ToList();
+                for (int i = 0; i < Cells.Count; i++)
+                {
+                    TagBlock(Cells[i].Blocks.FirstBlock, CellObjects[i]);
+                }
+            }
+            else if (Item is ContentList)
+            {
+                var ListItems = ((System.Windows.Documents.List)MyBlock).ListItems.ToList();
+                for (int i = 0; i < ListItems.Count; i++)
+                {
+                    TagBlock(ListItems[i].Blocks.FirstBlock, (Item as ContentList).Childrens[i]);
+                }
+            }
+            return MyBlock;
+        }
+
         public ContentPageImage GetPageImage(int PageNumber)
         {
             return AllMyObjects().OfType<ContentPageImage>().FirstOrDefault(x => x.PageNumber == PageNumber);
