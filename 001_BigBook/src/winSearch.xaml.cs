@@ -163,7 +163,7 @@ namespace BigBook {
 
 				case nameof(Header):
 
-					query = allObjects.Where(x => x.ObjectType == ContentObject.ContentType.Header && x.TextContain(txbxSearch.Text)).Select(x => new KeyValuePair<object, string>(x, x.TextContent));
+					query = allObjects.Where(x => x.ObjectType == ContentObject.ContentType.Heading && x.TextContain(txbxSearch.Text)).Select(x => new KeyValuePair<object, string>(x, x.TextContent));
 
 					lstsearchResult.ItemsSource = query;
 
@@ -173,7 +173,7 @@ namespace BigBook {
 				case nameof(Bookmark):
 
 					var blcQ = innerDoc.GetTypedBlocks<BookmarkObject>().Where(x => ((BookmarkObject)x.Tag).Value != null && ((BookmarkObject)x.Tag).Value.Contains(txbxSearch.Text)).Select(x => new KeyValuePair<object, string>(x, ((BookmarkObject)x.Tag).Value));
-					var contentQ = allObjects.Where(x => (x.ObjectType == ContentObject.ContentType.BookMark || x.ObjectType == ContentObject.ContentType.Image) && x.TextContain(txbxSearch.Text)).Select(x => new KeyValuePair<object, string>(x, x.TextContent));
+					var contentQ = allObjects.Where(x => (x.BookmarkID != 0 || x.ObjectType == ContentObject.ContentType.Image) && x.TextContain(txbxSearch.Text)).Select(x => new KeyValuePair<object, string>(x, x.TextContent));
 
 					query = blcQ.Union(contentQ);
 
@@ -260,13 +260,13 @@ namespace BigBook {
 						// view.
 						if (innerDoc.Visibility == Visibility.Visible)//documnet view
 						{
-							first = innerPedDoc.AllMyObjects().FirstOrDefault(x => x.PageNumber == int.Parse(number) && x.ObjectType == ContentObject.ContentType.Page);
+							first = innerPedDoc.AllMyObjects().FirstOrDefault(x => x.PageNumber == int.Parse(number) && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
 							if (first == null)
 							{
 								System.Windows.MessageBox.Show(BigBook.Properties.Resources.PageNotFound);
 								// For a missing page, the last page numbered below the request is
 								// used instead.
-								first = innerPedDoc.AllMyObjects().LastOrDefault(x => x.PageNumber < int.Parse(number) && x.ObjectType == ContentObject.ContentType.Page);
+								first = innerPedDoc.AllMyObjects().LastOrDefault(x => x.PageNumber < int.Parse(number) && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
 							}
 						}
 						else if (innerDoc.Visibility == Visibility.Hidden)//pic view
@@ -281,7 +281,7 @@ namespace BigBook {
 						break;
 
 					case nameof(Chapter):
-						first = innerPedDoc.AllMyObjects().OfType<ContentDocumentSeperation>().FirstOrDefault(x => x.ObjectType == ContentObject.ContentType.DocumentSeparation && x.SeperationIndex == int.Parse(number));
+						first = innerPedDoc.AllMyObjects().OfType<ContentDocumentSeperation>().FirstOrDefault(x => x.ObjectType == ContentObject.ContentType.ChapterBrake && x.SeperationIndex == int.Parse(number));
 						break;
 
 					default:

@@ -10,7 +10,6 @@ using System.Management;
 using System.Windows.Media.Effects;
 
 using PedDocumentLib;
-using  PedDocumentLib.Handlers;
 using BigBook.Properties;
 
 namespace BigBook.Windows
