@@ -59,7 +59,6 @@ namespace BigBook
                 {
                     this.MediaView.FilePath = filePat;
                     this.Bookmark.Path = filePat;
-                    Bookmark.Value = filePat;
                 }
 
                 System.Windows.Forms.Application.DoEvents();
@@ -95,7 +94,7 @@ namespace BigBook
 
         public void Save()
         {
-            Service.SaveBookmark(this.Bookmark);
+            App.Service.SaveBookmark(this.Bookmark);
             string mathStyle = Properties.Settings.Default.MathMLStyle;
             mathStyle =PEDDocument.ZipString(mathStyle);
             mathStyle = mathStyle == string.Empty ? "0" : mathStyle;
@@ -105,7 +104,7 @@ namespace BigBook
 
         public void Delete()
         {
-            Service.RemoveBookmark(Bookmark);
+            App.Service.RemoveBookmark(Bookmark);
             Close();
         }
 
@@ -139,7 +138,7 @@ namespace BigBook
                     TxNote.SelectAll();
                     TxNote.Focus();
                 }
-                var newBookmarktype = this.Bookmark.BookmarkType == PedDocumentLib.BookmarkType.Audio ? Properties.Resources.Text: Properties.Resources.Audio;
+                var newBookmarktype = this.Bookmark.BookmarkType == BookmarkType.Audio ? Properties.Resources.Text: Properties.Resources.Audio;
                 btnSwitchType.Content = Properties.Resources.Bookmarked + " " + newBookmarktype;
             }
             catch (Exception ex)
