@@ -269,6 +269,8 @@ namespace BigBook
             {
                 _ss.SetOutputToWaveStream(m);
                 _ss.Speak(str);
+                // Later speech goes to the speakers again, not into this stream.
+                _ss.SetOutputToDefaultAudioDevice();
                 return m;
             }
             catch (Exception er)
