@@ -5,11 +5,30 @@ using System.Text.RegularExpressions;
 namespace StandIns
 {
     /// <summary>
-    /// One small web server holding every stand-in; each request is answered by its path.
+    /// One small web server holding every stand-in; each request is answered by its path, so the
+    /// program's own addresses (http://bookservice.example/..., http://books-storage.example/...,
+    /// http://eventlog.example/..., http://update-server.example/...) reach it when it is their
+    /// HTTP proxy. Its data is a folder: service.json (students, books, the students' books, the
+    /// latest version and its installer) and library/ (the books' files).
     /// </summary>
-    public static class StandInServer
+    public class StandInServer
     {
-        public static WebApplication Create(string url)
+        private readonly string dataFolder;
+        private readonly ServiceData data;
+
+        public StandInServer(string dataFolder)
+        {
+            this.dataFolder = dataFolder;
+            data = JsonSerializer.Deserialize<ServiceData>(File.ReadAllText(Path.Combine(dataFolder, "service.json")),
+                new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+        }
+
+        /// <summary>
+        /// Every usage-log line received, as its query string, in order.
+        /// </summary>
+        public List<string> LoggedEvents { get; } = new List<string>();
+
+        public WebApplication Build(string url)
         {
             if (!url.StartsWith("http://127.0.0.1:"))
             {
@@ -18,9 +37,83 @@ namespace StandIns
             var builder = WebApplication.CreateSlimBuilder();
             builder.WebHost.UseUrls(url);
             builder.Logging.ClearProviders();
+            builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
             var app = builder.Build();
             app.MapPost("/api", Nakdan.Answer);
+
+            // The book service.
+            app.MapGet("/home/GetStudentID", (string userName, string password) =>
+            {
+                var student = data.Students.FirstOrDefault(x => x.UserName == userName && x.Password == password);
+                return student == null ? Results.Text("") : Results.Json(student.ID);
+            });
+            app.MapGet("/home/GetStudent/{id:int}", (int id) =>
+            {
+                var student = data.Students.FirstOrDefault(x => x.ID == id);
+                return student == null ? Results.Text("") : Results.Json(new { student.ID, student.UserName, student.FullName });
+            });
+            app.MapGet("/home/GetStudentBooks", (int studentID) => Results.Json(data.StudentBooks.Where(x => x.StudentID == studentID)));
+            app.MapGet("/home/GetBook/{id:int}", (int id) =>
+            {
+                var book = data.Books.FirstOrDefault(x => x.ID == id);
+                return book == null ? Results.Text("") : Results.Json(book);
+            });
+            app.MapGet("/home/hash", (int val) => Results.Json("http://books-storage.example/library/" + val + ".docx"));
+
+            // The book storage: the Word packages and the raw .clfb books.
+            app.MapGet("/library/{file}", (string file) =>
+            {
+                string path = Path.Combine(dataFolder, "library", Path.GetFileName(file));
+                return File.Exists(path) ? Results.File(path, "application/octet-stream") : Results.NotFound();
+            });
+
+            // The usage log.
+            app.MapGet("/home/LogEvent", (HttpContext context) =>
+            {
+                lock (LoggedEvents)
+                {
+                    LoggedEvents.Add(context.Request.QueryString.Value);
+                }
+                Console.WriteLine("LogEvent " + context.Request.QueryString.Value);
+                return Results.Text("");
+            });
+
+            // The update server: "" for the latest version, else the installer's address.
+            app.MapGet("/home/LatestPCCalrofenVersion", (string myVersion) =>
+                Version.Parse(myVersion) >= Version.Parse(data.LatestVersion) ? Results.Text("") : Results.Json(data.Installer));
             return app;
+        }
+
+        public class ServiceData
+        {
+            public List<Student> Students { get; set; } = new List<Student>();
+            public List<Book> Books { get; set; } = new List<Book>();
+            public List<StudentBook> StudentBooks { get; set; } = new List<StudentBook>();
+            public string LatestVersion { get; set; } = "0.0";
+            public string Installer { get; set; } = "";
+        }
+
+        public class Student
+        {
+            public int ID { get; set; }
+            public string UserName { get; set; }
+            public string Password { get; set; }
+            public string FullName { get; set; }
+        }
+
+        public class Book
+        {
+            public int ID { get; set; }
+            public string Title { get; set; }
+            public string Author { get; set; }
+        }
+
+        public class StudentBook
+        {
+            public int ID { get; set; }
+            public int StudentID { get; set; }
+            public int BookID { get; set; }
+            public int Downloads { get; set; }
         }
     }
 
