@@ -143,9 +143,72 @@ namespace BigBook.Windows
             Close();
         }
 
+        /// <summary>
+        /// Logs the student in (Lg, again after a refused log-in), keeps the student's id as the
+        /// usage log's student id, and lists the student's books; a book already downloaded to
+        /// TargetPath gets its Path, so it opens instead of downloading.
+        /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            int studentId = int.MinValue;
+            while (studentId == int.MinValue)
+            {
+                TextBox userName = new TextBox();
+                PasswordBox password = new PasswordBox();
+                Button btnLogIn = new Button { Content = Properties.Resources.btnLogIn, Margin = new Thickness(4) };
+                Button btnGiveUp = new Button { Content = Properties.Resources.btnCancel, Margin = new Thickness(4) };
+                btnLogIn.Click += Btn2_Click;
+                btnGiveUp.Click += Btn1_Click;
+                StackPanel form = new StackPanel { Margin = new Thickness(10) };
+                form.Children.Add(new Label { Content = Properties.Resources.UserName, Target = userName });
+                form.Children.Add(userName);
+                form.Children.Add(new Label { Content = Properties.Resources.Password, Target = password });
+                form.Children.Add(password);
+                StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Center };
+                buttons.Children.Add(btnLogIn);
+                buttons.Children.Add(btnGiveUp);
+                form.Children.Add(buttons);
+                Lg = new Window
+                {
+                    Title = Properties.Resources.WinLogin,
+                    Owner = this,
+                    Content = form,
+                    SizeToContent = SizeToContent.WidthAndHeight,
+                    WindowStartupLocation = WindowStartupLocation.CenterOwner
+                };
+                Lg.Loaded += (s, e1) => userName.Focus();
+                if (Lg.ShowDialog() != true)
+                {
+                    return;
+                }
+                studentId = CalroFenClient.GetStudentID(userName.Text, password.Password);
+                if (studentId == int.MinValue)
+                {
+                    MessageBox.Show(Properties.Resources.InvalidLogin);
+                }
+            }
+            Settings.Default.MathMLStyle = studentId.ToString();
+            Settings.Default.Save();
 
+            Student student = CalroFenClient.GetStudent(studentId);
+            if (student != null)
+            {
+                Welcome.Content = student.FullName;
+            }
+            foreach (StudentBook studentBook in CalroFenClient.GetStudentBooks(studentId))
+            {
+                Book book = CalroFenClient.GetBook(studentBook.BookID);
+                if (book == null)
+                {
+                    continue;
+                }
+                string eduFile = WinDownloadProgress.EDUFileName(TargetPath, book.Title);
+                if (File.Exists(eduFile))
+                {
+                    book.Path = eduFile;
+                }
+                lstBooks.Items.Add(book);
+            }
         }
 
        

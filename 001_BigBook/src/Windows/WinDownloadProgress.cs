@@ -84,12 +84,20 @@ namespace BigBook.Windows
 
         public string EDUFileName()
         {
-            string filename = SourceBook.Title;
+            return EDUFileName(TargetFolder.FullName, SourceBook.Title);
+        }
+
+        /// <summary>
+        /// The .edu file that a book of this title is saved as in the folder.
+        /// </summary>
+        public static string EDUFileName(string folder, string title)
+        {
+            string filename = title;
             foreach (char invalidChar in System.IO.Path.GetInvalidFileNameChars())
             {
                 filename = filename.Replace(invalidChar, "_".ToCharArray()[0]);
             }
-            return TargetFolder.FullName + "\\" + filename + ".edu";
+            return folder + "\\" + filename + ".edu";
         }
 
         public string CLFBFileName()
@@ -169,7 +177,7 @@ namespace BigBook.Windows
 
             }
             bool Converted = false;
-            PedDocumentLib.PEDDocument doc = new PedDocumentLib.PEDDocument();
+            PedDocumentLib.PEDDocument doc = new PedDocumentLib.PEDDocument { Title = SourceBook.Title, DocumentID = SourceBook.ID };
             if (!DownloadRaw)
             {
                 Converted = doc.ConvertZipToEDU(TargetFolder.FullName + "\\temp.zip", EDUFileName(), SourceBook.Title, false);
