@@ -14,23 +14,6 @@ namespace BigBook.Tests
 
         public void Dispose() => Directory.Delete(folder, true);
 
-        static void AssertSameBook(PEDDocument expected, PEDDocument actual)
-        {
-            Assert.Equal(expected.Title, actual.Title);
-            Assert.Equal(expected.DocumentID, actual.DocumentID);
-            Assert.Equal(
-                expected.AllMyObjects().Select(x => (x.GetType(), x.ObjectType, x.ID, x.PageNumber, x.ContainerID, x.TextContent)),
-                actual.AllMyObjects().Select(x => (x.GetType(), x.ObjectType, x.ID, x.PageNumber, x.ContainerID, x.TextContent)));
-            var table = actual.MyObjects.OfType<ContentTable>().Single();
-            Assert.Equal(new[] { "תא 7", "תא 8" }, table.Rows[0].Select(x => x.TextContent));
-            Assert.All(table.Rows.SelectMany(x => x), cell => Assert.Equal(table.ID, cell.ContainerID));
-            var exercise = actual.MyObjects.OfType<ContentExercise>().Single();
-            Assert.Equal(new[] { "2+2=", "--", " וגם ", "--" }, exercise.Parts);
-            Assert.Equal("4", exercise.Answer);
-            Assert.Equal(new[] { 1, 2 }, actual.Pages.PageNumbers);
-            Assert.Equal(1, actual.AllMyObjects().OfType<ContentDocumentSeperation>().Single(x => x.ObjectType == ContentType.ChapterBrake).SeperationIndex);
-        }
-
         [Fact]
         public void BookSurvivesSaveAndLoad()
         {
@@ -41,7 +24,7 @@ namespace BigBook.Tests
             var loaded = new PEDDocument();
             Assert.True(loaded.LoadFromFile(path));
 
-            AssertSameBook(book, loaded);
+            SampleBook.AssertSame(book, loaded);
             Assert.Equal("he", loaded.GuessedLanguage());
         }
 
@@ -70,7 +53,7 @@ namespace BigBook.Tests
             var opened = new PEDDocument();
             Assert.True(opened.LoadFromFile(path));
 
-            AssertSameBook(book, opened);
+            SampleBook.AssertSame(book, opened);
         }
 
         [Fact]

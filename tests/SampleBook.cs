@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using PedDocumentLib;
+using Xunit;
 using static PedDocumentLib.ContentObject;
 
 namespace BigBook.Tests
@@ -32,6 +34,27 @@ namespace BigBook.Tests
             doc.MyObjects.Add(Set(new ContentExercise { Answer = "4" }, 15, 2, "2+2=-- וגם --"));
             doc.MyObjects.Add(Set(new ContentObject(), 16, 2, "Hello world"));
             return doc;
+        }
+
+        /// <summary>
+        /// The loaded book holds what the expected one does: kinds, texts, IDs, pages, cells,
+        /// exercise parts, the page list and the chapter number.
+        /// </summary>
+        public static void AssertSame(PEDDocument expected, PEDDocument actual)
+        {
+            Assert.Equal(expected.Title, actual.Title);
+            Assert.Equal(expected.DocumentID, actual.DocumentID);
+            Assert.Equal(
+                expected.AllMyObjects().Select(x => (x.GetType(), x.ObjectType, x.ID, x.PageNumber, x.ContainerID, x.TextContent)),
+                actual.AllMyObjects().Select(x => (x.GetType(), x.ObjectType, x.ID, x.PageNumber, x.ContainerID, x.TextContent)));
+            var table = actual.MyObjects.OfType<ContentTable>().Single();
+            Assert.Equal(new[] { "תא 7", "תא 8" }, table.Rows[0].Select(x => x.TextContent));
+            Assert.All(table.Rows.SelectMany(x => x), cell => Assert.Equal(table.ID, cell.ContainerID));
+            var exercise = actual.MyObjects.OfType<ContentExercise>().Single();
+            Assert.Equal(new[] { "2+2=", "--", " וגם ", "--" }, exercise.Parts);
+            Assert.Equal("4", exercise.Answer);
+            Assert.Equal(new[] { 1, 2 }, actual.Pages.PageNumbers);
+            Assert.Equal(1, actual.AllMyObjects().OfType<ContentDocumentSeperation>().Single(x => x.ObjectType == ContentType.ChapterBrake).SeperationIndex);
         }
 
         static ContentDocumentSeperation Marker(int id, int page)

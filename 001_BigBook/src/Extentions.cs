@@ -172,16 +172,18 @@ namespace BigBook
         }
 
         /// <summary>
-        /// The first element of type T named name below parent in the visual tree.
+        /// The first element of type T named name below parent in the visual tree. T is a
+        /// FrameworkElement; the constraint says only class, so that this class loads where WPF
+        /// does not (the tests' runtime).
         /// </summary>
-        public static T FindVisualChild<T>(this DependencyObject parent, string name) where T : FrameworkElement
+        public static T FindVisualChild<T>(this DependencyObject parent, string name) where T : class
         {
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
-                if (child is T && ((T)child).Name == name)
+                if (child is T && ((FrameworkElement)child).Name == name)
                 {
-                    return (T)child;
+                    return child as T;
                 }
                 T found = child.FindVisualChild<T>(name);
                 if (found != null)
