@@ -102,6 +102,7 @@ namespace BigBook.Tests
             Assert.Equal("עמוד 22+2=-- וגם --Hello world", second.Text);
             Assert.Null(second.PageImage);
             Assert.False(pages.MoveNext());
+            Assert.False(new PEDDocument().Pages.MoveNext());
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace PedDocumentLib
 
         public bool MoveNext()
         {
-            if (CurrentPageIndex == PageNumbers.Count - 1)
+            if (CurrentPageIndex >= PageNumbers.Count - 1)
             {
                 return false;
             }
