@@ -29,6 +29,8 @@ namespace BigBook
         public MainWindow()
         {
             InitializeComponent();
+            // Bookmark sections bind their icon's visibility to "BookmarkOption" of this context.
+            DataContext = Settings.Default;
             Settings.Default.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == "ImageSize")
