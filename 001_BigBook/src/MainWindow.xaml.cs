@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -354,7 +355,7 @@ namespace BigBook
             }
         }
 
-        private System.Collections.Generic.IEnumerable<Block> Headings()
+        private IEnumerable<Block> Headings()
         {
             return rch.GetTypedBlocks<ContentObject>().Where(x => ((ContentObject)x.Tag).ObjectType == ContentObject.ContentType.Heading);
         }
@@ -362,7 +363,7 @@ namespace BigBook
         /// <summary>
         /// Moves the caret to the first of the blocks after it, or the last one before it.
         /// </summary>
-        private void MoveToBlock(System.Collections.Generic.IEnumerable<Block> blocks, bool forward)
+        private void MoveToBlock(IEnumerable<Block> blocks, bool forward)
         {
             TextPointer caret = rch.CaretPosition;
             Block target = forward
