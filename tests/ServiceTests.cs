@@ -35,6 +35,7 @@ namespace BigBook.Tests
                 ""StudentBooks"": [ { ""ID"": 1, ""StudentID"": 3, ""BookID"": 5, ""Downloads"": 0 } ],
                 ""LatestVersion"": ""1.0.0.0"",
                 ""Installer"": ""http://update-server.example/setup/BigBookSetup.msi"" }");
+            File.WriteAllBytes(Path.Combine(Folder, "BigBookSetup.msi"), new byte[] { 0xD0, 0xCF, 0x11, 0xE0 });
             File.WriteAllBytes(Path.Combine(Folder, "library", "5.clfb"), SampleBook.Clfb(SampleBook.Make(), Folder));
             using (var word = WordprocessingDocument.Create(Path.Combine(Folder, "library", "5.docx"), DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
             {
@@ -119,6 +120,7 @@ namespace BigBook.Tests
             var older = new EldarexUpdate("BigBookSetup.msi", "0.9.1.0", services.Folder);
             Assert.True(older.CheckVersionOnRemote());
             Assert.Equal("http://update-server.example/setup/BigBookSetup.msi", older.MSIURL);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(services.Folder, "BigBookSetup.msi")), new WebClient().DownloadData(older.MSIURL));
             Assert.False(new EldarexUpdate("BigBookSetup.msi", "1.0.0.0", services.Folder).CheckVersionOnRemote());
 
             StandIns.Down();

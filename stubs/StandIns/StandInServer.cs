@@ -18,8 +18,8 @@ namespace StandIns
 
         public StandInServer(string dataFolder)
         {
-            this.dataFolder = dataFolder;
-            data = JsonSerializer.Deserialize<ServiceData>(File.ReadAllText(Path.Combine(dataFolder, "service.json")),
+            this.dataFolder = Path.GetFullPath(dataFolder);
+            data = JsonSerializer.Deserialize<ServiceData>(File.ReadAllText(Path.Combine(this.dataFolder, "service.json")),
                 new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
         }
 
@@ -81,6 +81,15 @@ namespace StandIns
             // The update server: "" for the latest version, else the installer's address.
             app.MapGet("/home/LatestPCCalrofenVersion", (string myVersion) =>
                 Version.Parse(myVersion) >= Version.Parse(data.LatestVersion) ? Results.Text("") : Results.Json(data.Installer));
+            if (Uri.TryCreate(data.Installer, UriKind.Absolute, out Uri installer))
+            {
+                // The installer that address names: the file of that name in the data folder.
+                app.MapGet(installer.AbsolutePath, () =>
+                {
+                    string path = Path.Combine(dataFolder, Path.GetFileName(installer.AbsolutePath));
+                    return File.Exists(path) ? Results.File(path, "application/octet-stream") : Results.NotFound();
+                });
+            }
             return app;
         }
 
