@@ -63,14 +63,6 @@ namespace BigBook
             return 0;
         }
 
-        /// <summary>
-        /// The blocks inside the cells of the document's tables.
-        /// </summary>
-        public static IEnumerable<Block> GetTableBlocks(this RichTextBox rch)
-        {
-            return WithInnerBlocks(rch.Document.Blocks.OfType<Table>()).Where(x => x.Parent is TableCell);
-        }
-
         public static IEnumerable<Block> GetAllExercises(this RichTextBox rch)
         {
             return rch.GetTypedBlocks<ContentExercise>();

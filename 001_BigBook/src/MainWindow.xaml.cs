@@ -40,6 +40,8 @@ namespace BigBook
                 }
             };
             Tolk.Load();
+            // The program's shutdown raises no Unloaded, so the book's place is saved here too.
+            Closed += (s, e) => App.Service?.SavePlace();
             Closed += (s, e) => Tolk.Unload();
             Loaded += (s, e) => CheckForUpdate();
             PreviewKeyDown += MainWindow_PreviewKeyDown;
@@ -121,6 +123,8 @@ namespace BigBook
         /// </summary>
         public void LoadFile(string path)
         {
+            // The side folder is made beside the book, so a relative name needs its folder.
+            path = Path.GetFullPath(path);
             PEDDocument book = new PEDDocument();
             if (!book.LoadFromFile(path))
             {

@@ -35,16 +35,20 @@ namespace BigBook
         {
             innerRch = rch;
             innerPedDoc = PedDoc;
-            // On unload the current block id is stored as the caret position and saved, but only
-            // when the side folder could be created.
-            innerRch.Unloaded += (s, e) =>
+            innerRch.Unloaded += (s, e) => SavePlace();
+        }
+
+        /// <summary>
+        /// On unload, and when the program closes, the current block id is stored as the caret
+        /// position and saved, but only when the side folder could be created.
+        /// </summary>
+        public void SavePlace()
+        {
+            if (isEnabled)
             {
-                if (isEnabled)
-                {
-                    ServiceObject.CarectPosition = Extentions.CurrentObjectID(innerRch.Selection.Start, null);
-                    Save();
-                }
-            };
+                ServiceObject.CarectPosition = Extentions.CurrentObjectID(innerRch.Selection.Start, null);
+                Save();
+            }
         }
 
         public string OriginalFileNameOnly
@@ -215,9 +219,9 @@ namespace BigBook
             isEnabled = true;
             Load();
 
-            // Table cell blocks are added because highlight anchors can sit inside tables, which
-            // are not top-level blocks.
-            var blocks = innerRch.Document.Blocks.Union(Extentions.GetTableBlocks(innerRch));
+            // Table cell and list item blocks are added because highlight anchors can sit inside
+            // tables and lists, which are not top-level blocks.
+            var blocks = Extentions.GetTypedBlocks<ContentObject>(innerRch);
             Highlights.ForEach(x =>
             {
                 // Highlights are anchored by block id plus a character offset from the paragraph
@@ -274,10 +278,12 @@ namespace BigBook
                     Block bookmarkBlock = Bookmark.MakeDocumentBlock(FilesFolder, x, innerPedDoc.GuessedLanguage());
                     bookmarkBlock.TextAlignment = block.TextAlignment;
                     bookmarkBlock.MouseLeftButtonDown += Bookmark_MouseLeftButtonDown;
-                    // Inside a table the bookmark is appended to the end of the cell rather than
-                    // placed right after its block.
+                    // Inside a table or list the bookmark is appended to the end of the cell or
+                    // item rather than placed right after its block.
                     if (block.Parent is TableCell)
                         (block.Parent as TableCell).Blocks.Add(bookmarkBlock);
+                    else if (block.Parent is ListItem)
+                        (block.Parent as ListItem).Blocks.Add(bookmarkBlock);
                     else
                         innerRch.Document.Blocks.InsertAfter(block, bookmarkBlock);
                 }
@@ -356,6 +362,8 @@ namespace BigBook
             bookmarkBlock.MouseLeftButtonDown += Bookmark_MouseLeftButtonDown;
             if (element.Parent is TableCell)
                 (element.Parent as TableCell).Blocks.Add(bookmarkBlock);
+            else if (element.Parent is ListItem)
+                (element.Parent as ListItem).Blocks.Add(bookmarkBlock);
             else
                 innerRch.Document.Blocks.InsertAfter(element, bookmarkBlock);
             return bookmark;
@@ -403,6 +411,8 @@ namespace BigBook
             TextElement element = GetCurBookmarkBlock();
             if (element.Parent is TableCell)
                 (element.Parent as TableCell).Blocks.Remove(element as Block);
+            else if (element.Parent is ListItem)
+                (element.Parent as ListItem).Blocks.Remove(element as Block);
             else
                 innerRch.Document.Blocks.Remove(element as Block);
             if (!isEnabled)
@@ -458,6 +468,8 @@ namespace BigBook
                     TextElement element = GetCurBookmarkBlock();
                     if (element.Parent is TableCell)
                         (element.Parent as TableCell).Blocks.Remove(element as Block);
+                    else if (element.Parent is ListItem)
+                        (element.Parent as ListItem).Blocks.Remove(element as Block);
                     else
                         innerRch.Document.Blocks.Remove(element as Block);
                     AddBookmark(bookmark);
