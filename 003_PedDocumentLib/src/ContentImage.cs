@@ -225,10 +225,10 @@ namespace PedDocumentLib
 
                         //cut martian
                         Bitmap originalImage = new Bitmap(imageMemoryStream);
-                        sourceRect.Y = (int)(originalImage.Height * (int)sourceRectangle.Top / 100000.0);
-                        sourceRect.Height = (int)(originalImage.Height - sourceRect.Y - originalImage.Height * (int)sourceRectangle.Bottom / 100000.0);
-                        sourceRect.X = (int)(originalImage.Width * (int)sourceRectangle.Left / 100000.0);
-                        sourceRect.Width = (int)(originalImage.Width - sourceRect.X - originalImage.Width * (int)sourceRectangle.Right / 100000.0);
+                        sourceRect.Y = (int)(originalImage.Height * (int)(sourceRectangle.Top ?? 0) / 100000.0);
+                        sourceRect.Height = (int)(originalImage.Height - sourceRect.Y - originalImage.Height * (int)(sourceRectangle.Bottom ?? 0) / 100000.0);
+                        sourceRect.X = (int)(originalImage.Width * (int)(sourceRectangle.Left ?? 0) / 100000.0);
+                        sourceRect.Width = (int)(originalImage.Width - sourceRect.X - originalImage.Width * (int)(sourceRectangle.Right ?? 0) / 100000.0);
 
                         System.Drawing.Bitmap croppedImage = new Bitmap(sourceRect.Width, sourceRect.Height);
                         using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(croppedImage))

@@ -1075,8 +1075,8 @@ namespace PedDocumentLib
 
                     string ParagraphText = "";
 
-                    // Descendants is recursive, so runs nested inside other elements are visited
-                    // too. Only Run and Hyperlink elements add text.
+                    // Descendants is recursive, so runs nested inside other elements, links
+                    // included, are visited too. Only Run elements add text.
                     foreach (OpenXmlElement myItem in MyChunk.Descendants())
                     {
                         Run tmpRR = null;
@@ -1090,18 +1090,12 @@ namespace PedDocumentLib
                         {
                             StringBuilder url = new StringBuilder();
                             Hyperlink ss = myItem as Hyperlink;
-                            string hyperlinkRelationshipId = ss.Id.Value;
-                            // Single throws unless exactly one external relationship has this ID.
-                            // The catch below then makes the whole method return null.
-                            String entiretyOfHyperlink = MyMainPart.ExternalRelationships
-                                    .Single(c => c.Id == hyperlinkRelationshipId).Uri.AbsoluteUri;
-                            if (myItem.HasChildren)
-                        {
-                            if (myItem.FirstChild.GetType() == typeof(Run))
-                            {
-                                tmpRR = myItem.FirstChild as Run;
-                            }
-                        }
+                            // A link to a place in the document has no relationship ID.
+                            string hyperlinkRelationshipId = ss.Id?.Value;
+                            String entiretyOfHyperlink = MyMainPart.HyperlinkRelationships
+                                    .SingleOrDefault(c => c.Id == hyperlinkRelationshipId)?.Uri.OriginalString;
+                            // The link's runs are descendants too, and add their text as runs.
+                            continue;
                      }
                         else
                         {
