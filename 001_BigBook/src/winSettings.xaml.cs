@@ -174,13 +174,13 @@ namespace BigBook
                 }
                 ispkr.SelectedIndex = Settings.Default.ImageSize;
 
-                ParagraphCmboxFontSizes.SelectedValue = Settings.Default.ParagraphFontSize;
+                ParagraphCmboxFontSizes.SelectedValue = (int)Settings.Default.ParagraphFontSize;
                 
-                RemarkCmboxFontSizes.SelectedValue = Settings.Default.RemarkFontSize;
+                RemarkCmboxFontSizes.SelectedValue = (int)Settings.Default.RemarkFontSize;
 
-                Heading1CmboxFontSizes.SelectedValue = Settings.Default.Heading1FontSize;
+                Heading1CmboxFontSizes.SelectedValue = (int)Settings.Default.Heading1FontSize;
                 
-                Heading2CmboxFontSizes.SelectedValue = Settings.Default.Heading2FontSize;
+                Heading2CmboxFontSizes.SelectedValue = (int)Settings.Default.Heading2FontSize;
                 
                 if(Settings.Default.ParagraphMargin!= null && Settings.Default.ParagraphMargin != "")
                 {
