@@ -26,7 +26,7 @@ namespace NakdanAPI
            // The genre is sent as its enum member name, so renaming a Genre member changes the
            // request.
            var strJson = JsonConvert.SerializeObject(new {Genre= genre.ToString(),Data = str });
-            var strJsonbyte = Encoding.Unicode.GetBytes(strJson);
+            var strJsonbyte = Encoding.UTF8.GetBytes(strJson);
 
             byte[] response = null;
           

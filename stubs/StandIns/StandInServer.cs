@@ -127,7 +127,7 @@ namespace StandIns
     }
 
     /// <summary>
-    /// Stand-in for the vowel-marking (nikud) service. It takes the UTF-16 JSON {Genre, Data} that
+    /// Stand-in for the vowel-marking (nikud) service. It takes the UTF-8 JSON {Genre, Data} that
     /// NakdanAPI posts and answers the text split into words and separators (Sep true). A word's one
     /// option is the word with a patah after each letter and a '|' after its first letter, the mark
     /// that the client drops.
@@ -138,7 +138,7 @@ namespace StandIns
         {
             using var body = new MemoryStream();
             await context.Request.Body.CopyToAsync(body);
-            using var request = JsonDocument.Parse(Encoding.Unicode.GetString(body.ToArray()));
+            using var request = JsonDocument.Parse(body.ToArray());
             string text = request.RootElement.GetProperty("Data").GetString() ?? "";
             var words = Regex.Matches(text, @"\w+|\W+").Select(m => new
             {
