@@ -103,6 +103,12 @@ namespace BigBook.Tests
             Assert.Null(second.PageImage);
             Assert.False(pages.MoveNext());
             Assert.False(new PEDDocument().Pages.MoveNext());
+
+            // Enumerating goes over every page, each time, and leaves the place where it was.
+            Assert.Equal(new[] { 1, 2 }, pages.Select(x => x.PageNumber));
+            Assert.Equal(new[] { 1, 2 }, pages.Select(x => x.PageNumber));
+            Assert.Equal(2, pages.CurrentPageNumber);
+            Assert.Empty(new PEDDocument().Pages);
         }
 
         [Fact]
@@ -119,6 +125,10 @@ namespace BigBook.Tests
             Assert.Contains("class='question' id='15.1_2'", html);
             Assert.Contains("dir='ltr'  >Hello world</p>", html);
             Assert.Equal(html, book.GetHtml());
+
+            var markup = new PEDDocument();
+            markup.MyObjects.Add(new ContentExercise { TextContent = "a<b>--" });
+            Assert.Contains(">a&lt;b&gt;</p>", markup.GetHtml());
         }
 
         [Fact]

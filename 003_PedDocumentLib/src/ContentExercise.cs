@@ -82,7 +82,7 @@ namespace PedDocumentLib
                     }
                     else
                     {
-                        Res = Res + "<p OnFocus='OnGotFocus(this)'  class='question' id='" + ID + "." + i + "_" + PageNumber + "' TabIndex='" + PEDDocument.TabIndex++ + "'   dir='" + Direction + "'  >" + P + "</p>";
+                        Res = Res + "<p OnFocus='OnGotFocus(this)'  class='question' id='" + ID + "." + i + "_" + PageNumber + "' TabIndex='" + PEDDocument.TabIndex++ + "'   dir='" + Direction + "'  >" + System.Net.WebUtility.HtmlEncode(P) + "</p>";
                     }
 
                     i++;
@@ -90,7 +90,7 @@ namespace PedDocumentLib
             }
             else
             {
-                return "<p OnFocus='OnGotFocus(this)'   id='" + ID + "_" + PageNumber + "' TabIndex='" + PEDDocument.TabIndex++ + "'   dir='" + Direction + "'  >" + TextContent + "</p>";
+                return "<p OnFocus='OnGotFocus(this)'   id='" + ID + "_" + PageNumber + "' TabIndex='" + PEDDocument.TabIndex++ + "'   dir='" + Direction + "'  >" + System.Net.WebUtility.HtmlEncode(TextContent) + "</p>";
             }
             return Res;
 

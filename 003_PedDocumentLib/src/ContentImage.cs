@@ -47,9 +47,10 @@ namespace PedDocumentLib
             {
                 if (FileName == "")
                     FileName = "image_" + this.ID.ToString() + ".jpg";
-                FileStream f = new FileStream(ImagePath + "\\" + FileName, FileMode.Create, FileAccess.ReadWrite);
-                f.Write(Buff, 0, Buff.Length);
-                f.Close();
+                using (FileStream f = new FileStream(ImagePath + "\\" + FileName, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    f.Write(Buff, 0, Buff.Length);
+                }
                 return true;
             }
             catch
@@ -70,7 +71,7 @@ namespace PedDocumentLib
                 if (Language.Equals("en", StringComparison.CurrentCultureIgnoreCase))
                     direction = "ltr";
 
-                RetVal = "<img OnFocus='OnGotFocus(this)'  id='" + this.ID.ToString() + ".0_" + this.PageNumber.ToString() + "' TabIndex='" + PEDDocument.TabIndex++.ToString() + "'  width=\"100%\"  align=\"left\"  src=\"" + ImagePath.Substring(ImagePath.LastIndexOf("\\") + 1) + "\\image_" + ID.ToString() + ".jpg\"  alt=\"" + System.Net.WebUtility.HtmlEncode(TextContent) + "\" </img>";
+                RetVal = "<img OnFocus='OnGotFocus(this)'  id='" + this.ID.ToString() + ".0_" + this.PageNumber.ToString() + "' TabIndex='" + PEDDocument.TabIndex++.ToString() + "'  width=\"100%\"  align=\"left\"  src=\"" + ImagePath.Substring(ImagePath.LastIndexOf("\\") + 1) + "\\image_" + ID.ToString() + ".jpg\"  alt=\"" + System.Net.WebUtility.HtmlEncode(TextContent) + "\" ></img>";
                 if (TextContent != "")
                 {
                     RetVal = RetVal + "<p OnFocus='OnGotFocus(this)'  id='" + this.ID.ToString() + ".1_" + this.PageNumber.ToString() + "' TabIndex='" + PEDDocument.TabIndex++.ToString() + "'   dir='" + direction + "'  >" + System.Net.WebUtility.HtmlEncode(TextContent) + "</p>";
@@ -148,9 +149,9 @@ namespace PedDocumentLib
                 }
                 if (Bitmap != null)
                 {
-                    if ((this.Bitmap.Width < 30) || (this.Bitmap.Width < 30))
+                    if ((this.Bitmap.Width < 30) || (this.Bitmap.Height < 30))
                     {
-                        throw new Exception("Invalid width ");
+                        throw new Exception("Invalid size ");
                     }
                 }
                 size = MyStream.Position;
@@ -207,15 +208,18 @@ namespace PedDocumentLib
                     Png = true;
 
                 
+                using (Stream PartStream = image.GetStream())
                 using (MemoryStream imageMemoryStream = new MemoryStream())
                 {
                     if (Meta)
                     {
-                        Metafile metaFile = new System.Drawing.Imaging.Metafile(image.GetStream());
-                        metaFile.Save(imageMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        using (Metafile metaFile = new System.Drawing.Imaging.Metafile(PartStream))
+                        {
+                            metaFile.Save(imageMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        }
                     }
                     else if (Jpeg || Png)
-                        image.GetStream().CopyTo(imageMemoryStream);
+                        PartStream.CopyTo(imageMemoryStream);
 
                     imageMemoryStream.Position = 0;
                     if (sourceRectangle != null)
@@ -224,20 +228,24 @@ namespace PedDocumentLib
                         
 
                         //cut martian
-                        Bitmap originalImage = new Bitmap(imageMemoryStream);
-                        sourceRect.Y = (int)(originalImage.Height * (int)(sourceRectangle.Top ?? 0) / 100000.0);
-                        sourceRect.Height = (int)(originalImage.Height - sourceRect.Y - originalImage.Height * (int)(sourceRectangle.Bottom ?? 0) / 100000.0);
-                        sourceRect.X = (int)(originalImage.Width * (int)(sourceRectangle.Left ?? 0) / 100000.0);
-                        sourceRect.Width = (int)(originalImage.Width - sourceRect.X - originalImage.Width * (int)(sourceRectangle.Right ?? 0) / 100000.0);
-
-                        System.Drawing.Bitmap croppedImage = new Bitmap(sourceRect.Width, sourceRect.Height);
-                        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(croppedImage))
+                        using (Bitmap originalImage = new Bitmap(imageMemoryStream))
                         {
-                            graphics.DrawImage(originalImage, new System.Drawing.Rectangle(0, 0, croppedImage.Width, croppedImage.Height), sourceRect, GraphicsUnit.Pixel);
+                            sourceRect.Y = (int)(originalImage.Height * (int)(sourceRectangle.Top ?? 0) / 100000.0);
+                            sourceRect.Height = (int)(originalImage.Height - sourceRect.Y - originalImage.Height * (int)(sourceRectangle.Bottom ?? 0) / 100000.0);
+                            sourceRect.X = (int)(originalImage.Width * (int)(sourceRectangle.Left ?? 0) / 100000.0);
+                            sourceRect.Width = (int)(originalImage.Width - sourceRect.X - originalImage.Width * (int)(sourceRectangle.Right ?? 0) / 100000.0);
+
+                            using (System.Drawing.Bitmap croppedImage = new Bitmap(sourceRect.Width, sourceRect.Height))
+                            {
+                                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(croppedImage))
+                                {
+                                    graphics.DrawImage(originalImage, new System.Drawing.Rectangle(0, 0, croppedImage.Width, croppedImage.Height), sourceRect, GraphicsUnit.Pixel);
+                                }
+                                imageMemoryStream.SetLength(0);
+                                croppedImage.Save(imageMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                imageMemoryStream.Seek(0, SeekOrigin.Begin);
+                            }
                         }
-                        imageMemoryStream.SetLength(0);
-                        croppedImage.Save(imageMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        imageMemoryStream.Seek(0, SeekOrigin.Begin);
                     }
 
                     Bitmap = new BitmapImage();
@@ -247,7 +255,7 @@ namespace PedDocumentLib
                     Bitmap.CacheOption = BitmapCacheOption.OnLoad;
                     Bitmap.EndInit();
                     imageMemoryStream.Seek(0, SeekOrigin.Begin);
-                    this.FillImageBuffer((byte[])imageMemoryStream.GetBuffer());
+                    this.FillImageBuffer(imageMemoryStream.ToArray());
                     
                 }
             }

@@ -68,20 +68,16 @@ namespace PedDocumentLib
         }
         internal void AddChild(ContentObject co)
         {
-            // If any assignment throws, the child is silently left out of the list.
-            try
-            {
-                co.ObjectAlaiment = this.ObjectAlaiment;
-                co.Language = this.Language;
-                co.ContainerID = ID;
-                co.HeaderID = HeaderID;
-                co.ChapterID = ChapterID;
-                co.BookmarkID = BookmarkID;
-                co.EditorRemarkID = EditorRemarkID;
-                co.TeacherRemarkID = TeacherRemarkID;
-                Childrens.Add(co);
-            }
-            catch { }
+            // A child that could not be read (null) throws, so the list, and the book, fail to load.
+            co.ObjectAlaiment = this.ObjectAlaiment;
+            co.Language = this.Language;
+            co.ContainerID = ID;
+            co.HeaderID = HeaderID;
+            co.ChapterID = ChapterID;
+            co.BookmarkID = BookmarkID;
+            co.EditorRemarkID = EditorRemarkID;
+            co.TeacherRemarkID = TeacherRemarkID;
+            Childrens.Add(co);
         }
         internal override byte[] GetBytes()
         {

@@ -38,7 +38,7 @@ namespace PedDocumentLib
                 pHTML = value;
                 if (PropertyChanged != null)
                 {
-                    PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("ID"));
+                    PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("HTML"));
                 }
 
             }
@@ -904,7 +904,10 @@ namespace PedDocumentLib
                 var imgid = blip.GetAttribute("embed", "http://schemas.openxmlformats.org/officeDocument/2006/relationships").Value;
                 ImagePart mypart = (ImagePart)MyMainPart.GetPartById(imgid);
                 var ms = new System.IO.MemoryStream();
-                mypart.GetStream().CopyTo(ms);
+                using (System.IO.Stream PartStream = mypart.GetStream())
+                {
+                    PartStream.CopyTo(ms);
+                }
                 // Fewer than 100 bytes counts as a failed read and gives null, like every other
                 // error here.
                 if (ms.Length < 100)
@@ -947,17 +950,6 @@ namespace PedDocumentLib
                 {
                     id = blip.GetAttribute("embed", "http://schemas.openxmlformats.org/officeDocument/2006/relationships").Value;
                     mypart = (ImagePart)MyMainPart.GetPartById(id);
-                    
-                    
-                    
-                    MyBitmapImage = new BitmapImage();
-
-                    
-                    MyBitmapImage.BeginInit();
-                    MyBitmapImage.StreamSource = mypart.GetStream();
-                    MyBitmapImage.EndInit();
-                   
-                
                 }
                 else if (IsImg)
                 {
@@ -972,7 +964,17 @@ namespace PedDocumentLib
                 {
                     return null;
                 }
-                
+
+                // The bitmap reads the whole part while it is open (OnLoad), so the part's stream
+                // is closed here.
+                using (System.IO.Stream PartStream = mypart.GetStream())
+                {
+                    MyBitmapImage = new BitmapImage();
+                    MyBitmapImage.BeginInit();
+                    MyBitmapImage.CacheOption = BitmapCacheOption.OnLoad;
+                    MyBitmapImage.StreamSource = PartStream;
+                    MyBitmapImage.EndInit();
+                }
                 return MyBitmapImage;
                 
                

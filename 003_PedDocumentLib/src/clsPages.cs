@@ -117,14 +117,16 @@ namespace PedDocumentLib
 
         public IEnumerator<clsOnePage> GetEnumerator()
         {
-            return this;
+            // Each enumeration is a new one over every page, from the first; the reader's place
+            // (CurrentPageNumber, MoveNext, MovePrev) stays where it is.
+            return PageNumbers.Select(x => new clsOnePage(pMyDocument) { PageNumber = x }).GetEnumerator();
 
         }
 
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return this;
+            return GetEnumerator();
         }
     }
 }
