@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -146,11 +147,12 @@ namespace BigBook.Tests
         {
             int sent = services.Server.LoggedEvents.Count;
 
-            LogBuffer.AddLog("student-9", LogLine.LogEvents.Book_Open, 42);
+            // A zipped student id is Base64, so it may hold '+', '/' and '='.
+            LogBuffer.AddLog("st+ud/ent=9", LogLine.LogEvents.Book_Open, 42);
 
             var line = HttpUtility.ParseQueryString(services.Server.LoggedEvents.Skip(sent).Single());
-            Assert.Equal(("student-9", "1", "42", "Book_Open"), (line["userID"], line["EventID"], line["Param1"], line["StrParam"]));
-            Assert.InRange(DateTime.FromOADate(double.Parse(line["EventDate"])), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.Equal(("st+ud/ent=9", "1", "42", "Book_Open"), (line["userID"], line["EventID"], line["Param1"], line["StrParam"]));
+            Assert.InRange(DateTime.FromOADate(double.Parse(line["EventDate"], CultureInfo.InvariantCulture)), DateTime.Now.AddMinutes(-1), DateTime.Now);
             Assert.Equal("", File.ReadAllText(LogFile));
         }
 

@@ -15,11 +15,11 @@ namespace BigBook
         {
             try
             {
-                WebClient client = new WebClient();
-                client.Encoding=Encoding.UTF8;
-                string result= client.DownloadString(address);
-                client.Dispose();
-                return result;
+                using (WebClient client = new WebClient())
+                {
+                    client.Encoding=Encoding.UTF8;
+                    return client.DownloadString(address);
+                }
             }
             catch(Exception ex)
             {

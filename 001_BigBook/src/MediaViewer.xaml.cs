@@ -129,12 +129,9 @@ namespace BigBook
                     waveFile.Flush();
                 }
             };
+            // WaveIn closes its device when it stops and stays for the next recording.
             WaveIn.RecordingStopped += (s, e1) =>
             {
-                if (WaveIn != null)
-                {
-                    WaveIn.Dispose();
-                }
                 if (waveFile != null)
                 {
                     waveFile.Dispose();
@@ -199,7 +196,7 @@ namespace BigBook
             TimeSpan span = mediaElement1.NaturalDuration.TimeSpan;
             timelineSlider.Maximum = span.TotalSeconds;
             timelineSlider.SmallChange = 1;
-            timelineSlider.LargeChange = Math.Min(10, span.Seconds / 10);
+            timelineSlider.LargeChange = Math.Min(10, span.TotalSeconds / 10);
             txbSpan.Text = span.ToString(@"mm\:ss");
             MainTimer.Start();
         }

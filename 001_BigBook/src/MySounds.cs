@@ -65,7 +65,7 @@ public class MySounds
                 break;
         }
         if (Loopback)
-            MySoundPlayer.Play();
+            MySoundPlayer.PlayLooping();
         else
             MySoundPlayer.Play();
     }

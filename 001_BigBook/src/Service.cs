@@ -408,7 +408,8 @@ namespace BigBook
         /// </summary>
         public void RemoveBookmark(Bookmark bookmark)
         {
-            TextElement element = GetCurBookmarkBlock();
+            // The bookmark's own block, wherever the caret is.
+            TextElement element = innerRch.GetTypedBlocks<BookmarkObject>().FirstOrDefault(x => x.Tag == bookmark.BookmarkObject);
             if (element.Parent is TableCell)
                 (element.Parent as TableCell).Blocks.Remove(element as Block);
             else if (element.Parent is ListItem)
@@ -465,7 +466,7 @@ namespace BigBook
                 }
                 else
                 {
-                    TextElement element = GetCurBookmarkBlock();
+                    TextElement element = innerRch.GetTypedBlocks<BookmarkObject>().FirstOrDefault(x => x.Tag == bookmark.BookmarkObject);
                     if (element.Parent is TableCell)
                         (element.Parent as TableCell).Blocks.Remove(element as Block);
                     else if (element.Parent is ListItem)
@@ -476,8 +477,9 @@ namespace BigBook
                 }
                 Save();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 

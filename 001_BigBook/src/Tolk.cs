@@ -27,15 +27,17 @@ namespace BigBook
             {
                 if (_SpeechEngines.Count == 0)
                     LoadSpeechEngines();
+                // Tolk detects no screen reader before it is loaded.
+                Tolk_Load();
                 if (DetectScreenReader() == null)
                 {
-                    _UseInternalSAPI = true;
+                    _UseInternalSAPI = _ss != null;
                 }
-                Tolk_Load();
             }
             catch (Exception)
             {
-
+                // Without the screen-reader bridge (Tolk.dll), the program speaks by itself.
+                _UseInternalSAPI = _ss != null;
             }
         }
 
@@ -97,6 +99,10 @@ namespace BigBook
         public static void Unload()
         {
             if (_ss != null) _ss.Dispose();
+            // The next Load makes a new synthesizer and chooses its voice again.
+            _ss = null;
+            _SpeechEngines.Clear();
+            _SelectedVoice = string.Empty;
             Tolk_Unload();
         }
 
@@ -271,6 +277,7 @@ namespace BigBook
                 _ss.Speak(str);
                 // Later speech goes to the speakers again, not into this stream.
                 _ss.SetOutputToDefaultAudioDevice();
+                m.Position = 0;
                 return m;
             }
             catch (Exception er)

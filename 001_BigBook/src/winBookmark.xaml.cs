@@ -54,7 +54,7 @@ namespace BigBook
             {
                 TxNote.Visibility = Visibility.Hidden;
                 this.MediaView.Visibility = Visibility.Visible;
-                                var filePat = Path.Combine(filePath, Bookmark.Value);
+                                var filePat = Path.Combine(filePath, this.Bookmark.BookmarkObject.Value ?? string.Empty);
                 if (File.Exists(filePat))
                 {
                     this.MediaView.FilePath = filePat;

@@ -157,7 +157,7 @@ namespace BigBook {
 					// Union also drops pairs that compare equal.
 					query = blcQuery.Union(contentQuery);
 
-					first = query.FirstOrDefault(x => (x.Key is ContentObject && ((ContentObject)x.Key).ID > curObjId) || (x.Key is BookmarkObject && ((BookmarkObject)x.Key).ElementID > curObjId));
+					first = query.FirstOrDefault(x => (x.Key is ContentObject && ((ContentObject)x.Key).ID > curObjId) || (x.Key is Block && ((BookmarkObject)((Block)x.Key).Tag).ElementID > curObjId));
 
 					break;
 
@@ -177,7 +177,7 @@ namespace BigBook {
 
 					query = blcQ.Union(contentQ);
 
-					first = query.FirstOrDefault(x => (x.Key is ContentObject && ((ContentObject)x.Key).ID > curObjId) || (x.Key is BookmarkObject && ((BookmarkObject)x.Key).ElementID > curObjId));
+					first = query.FirstOrDefault(x => (x.Key is ContentObject && ((ContentObject)x.Key).ID > curObjId) || (x.Key is Block && ((BookmarkObject)((Block)x.Key).Tag).ElementID > curObjId));
 
 					break;
 
@@ -250,6 +250,9 @@ namespace BigBook {
 			else if (control.Name == nameof(txbxJump) || control.Name == nameof(searchPageBtn))//if pressed jump to page or jump to chapter
 			{
 				var number = txbxJump.Text;
+				// An empty box or a number too long for an int is page or chapter 0, which no book
+				// has, so it is not found.
+				int.TryParse(number, out int jump);
 				var jumptype = ((ComboBoxItem)cmbxJumpType.SelectedValue).Name;
 				ContentObject first = null;
 
@@ -260,18 +263,18 @@ namespace BigBook {
 						// view.
 						if (innerDoc.Visibility == Visibility.Visible)//documnet view
 						{
-							first = innerPedDoc.AllMyObjects().FirstOrDefault(x => x.PageNumber == int.Parse(number) && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
+							first = innerPedDoc.AllMyObjects().FirstOrDefault(x => x.PageNumber == jump && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
 							if (first == null)
 							{
 								System.Windows.MessageBox.Show(BigBook.Properties.Resources.PageNotFound);
 								// For a missing page, the last page numbered below the request is
 								// used instead.
-								first = innerPedDoc.AllMyObjects().LastOrDefault(x => x.PageNumber < int.Parse(number) && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
+								first = innerPedDoc.AllMyObjects().LastOrDefault(x => x.PageNumber < jump && x.ObjectType == ContentObject.ContentType.OriginalPageNumber);
 							}
 						}
 						else if (innerDoc.Visibility == Visibility.Hidden)//pic view
 						{
-							var OnePage = innerPedDoc.Pages.GetPage(Convert.ToInt32(number));
+							var OnePage = innerPedDoc.Pages.GetPage(jump);
 							if (OnePage != null && OnePage.PageImage != null && OnePage.PageImage.Bitmap != null)
 							{
 								_OnePageImg.Source = OnePage.PageImage.Bitmap;
@@ -281,7 +284,7 @@ namespace BigBook {
 						break;
 
 					case nameof(Chapter):
-						first = innerPedDoc.AllMyObjects().OfType<ContentDocumentSeperation>().FirstOrDefault(x => x.ObjectType == ContentObject.ContentType.ChapterBrake && x.SeperationIndex == int.Parse(number));
+						first = innerPedDoc.AllMyObjects().OfType<ContentDocumentSeperation>().FirstOrDefault(x => x.ObjectType == ContentObject.ContentType.ChapterBrake && x.SeperationIndex == jump);
 						break;
 
 					default:
@@ -352,6 +355,8 @@ namespace BigBook {
 		{
 			LastChapter = new TreeViewItem();
 			LastNode = LastChapter;
+			// Headers of the new chapter do not go under the previous chapter's level-1 header.
+			LastHeader1 = null;
 			LastChapter.DataContext = blc;
 			LastChapter.Header = Ob.TextContent;
 			LastChapter.Name = "treeitem";
@@ -397,8 +402,9 @@ namespace BigBook {
 
 		public void AddUnit(ContentObject Ob, Block blc)
 		{
-			// Clears the chapter so that later chapters nest under this unit.
+			// Clears the chapter and its level-1 header so that what follows nests under this unit.
 			LastChapter = null;
+			LastHeader1 = null;
 			LastUnit = new TreeViewItem();
 			LastUnit.DataContext = blc;
 			LastUnit.Header = Ob.TextContent;
@@ -442,11 +448,12 @@ namespace BigBook {
 		{
 			try
 			{
-				// Any exception from Search is dropped, leaving the window as it was.
+				// An exception from Search is shown, and the window stays as it was.
 				Search(sender, e);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -456,8 +463,9 @@ namespace BigBook {
 			{
 				Search(sender, e);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
 

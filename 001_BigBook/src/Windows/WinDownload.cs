@@ -223,6 +223,7 @@ namespace BigBook.Windows
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         private void TextBlock_KeyDown(object sender, KeyEventArgs e)
@@ -238,7 +239,7 @@ namespace BigBook.Windows
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -142,7 +142,8 @@ namespace BigBook.Windows
                 {
                     File.Delete(TargetFolder.FullName + "\\temp.zip");
                 }
-                wc.DownloadFileAsync(new Uri(SourceURL()), TargetFolder.FullName + "\\temp.zip");
+                // The raw book is downloaded again to its own file, as the first time.
+                wc.DownloadFileAsync(new Uri(SourceURL()), DownloadRaw ? CLFBFileName() : TargetFolder.FullName + "\\temp.zip");
                 return;
             }
             if (e.Cancelled == true || e.Error != null)
@@ -162,7 +163,7 @@ namespace BigBook.Windows
                 LoadSuccess = false;
                 try
                 {
-                    File.Copy(TargetFolder.FullName + "\\temp.zip", TargetFolder?.ToString() + "\\" + TargetFileName);
+                    File.Copy(TargetFolder.FullName + "\\temp.zip", TargetFolder?.ToString() + "\\" + TargetFileName, true);
                     File.Delete(TargetFolder.FullName + "\\temp.zip");
                     LoadSuccess = true;
                 }
@@ -193,9 +194,10 @@ namespace BigBook.Windows
             else
             {
                 FileStream fs = new FileStream(CLFBFileName(), FileMode.Open);
-                Converted = doc.LoadFromCLFB(fs, false, true);
+                // Loaded counts only once the book is saved as the .edu file that the caller opens.
+                Converted = doc.LoadFromCLFB(fs, false, true) && doc.SaveToFile(EDUFileName(), true, false);
                 fs.Close();
-                if (doc.SaveToFile(EDUFileName(), true, false) && File.Exists(CLFBFileName()))
+                if (Converted && File.Exists(CLFBFileName()))
                 {
                     File.Delete(CLFBFileName());
                 }

@@ -110,11 +110,13 @@ namespace BigBook.Models.Stat
                 // zero, so the loop ends when the list is empty.
                 for (int i = 0; i < mLogLines.Count; )
                 {
-                    WebClient webClient = new WebClient();
                     // The event is sent twice, as its number and as its name; the date goes as an
-                    // OLE Automation double.
-                    string uri = string.Concat(new string[] { "http://eventlog.example/home/LogEvent?userID=", mLogLines[i].StudentId, "&EventID=", ((int)mLogLines[i].EventId).ToString(), "&Param1=", mLogLines[i].BookId.ToString(), "&StrParam=", mLogLines[i].EventId.ToString(), "&EventDate=", mLogLines[i].Date.ToOADate().ToString() });
-                    webClient.DownloadString(uri);
+                    // OLE Automation double, with a decimal point whatever the machine's culture.
+                    string uri = string.Concat(new string[] { "http://eventlog.example/home/LogEvent?userID=", Uri.EscapeDataString(mLogLines[i].StudentId ?? ""), "&EventID=", ((int)mLogLines[i].EventId).ToString(), "&Param1=", mLogLines[i].BookId.ToString(), "&StrParam=", mLogLines[i].EventId.ToString(), "&EventDate=", mLogLines[i].Date.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture) });
+                    using (WebClient webClient = new WebClient())
+                    {
+                        webClient.DownloadString(uri);
+                    }
                     // A line is removed only after its request returns, so a failed request keeps
                     // it and every line after it.
                     mLogLines.Remove(mLogLines[i]);
