@@ -100,11 +100,13 @@ namespace BigBook
             try
             {
                 System.Diagnostics.Process.Start(AppPath + @"\" + AppName);
+                // The program closes for the installer only when the installer has started.
+                Application.Current.Shutdown();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
-            Application.Current.Shutdown();
         }
 
         public void DownloadLatestVersion()

@@ -104,6 +104,9 @@ namespace BigBook
 
         private void MediaViewer_Loaded(object sender, RoutedEventArgs e)
         {
+            // Loaded comes again when the control is shown again; the handlers and the recorder
+            // are set up once.
+            this.Loaded -= MediaViewer_Loaded;
             MainTimer.Tick += MainTimer_Tick;
             this.btnPlay.Click += btnPlay_Click;
             MainTimer.Interval = TimeSpan.FromMilliseconds(200);
