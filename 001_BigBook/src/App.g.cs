@@ -29,10 +29,10 @@ namespace BigBook {
             Localizer = new Localizer(); // Load localizer for user controls
             
             BigBook.Models.Stat.LogBuffer.LoadLogsFromFile();
-            string zipedMathMLStyle = BigBook.Properties.Settings.Default.MathMLStyle;
-            zipedMathMLStyle = PedDocumentLib.PEDDocument.ZipString(zipedMathMLStyle);
-            zipedMathMLStyle = zipedMathMLStyle == string.Empty ? "0" : zipedMathMLStyle;
-            BigBook.Models.Stat.LogBuffer.AddLog(zipedMathMLStyle, BigBook.Models.Stat.LogLine.LogEvents.Application_Open, 0);
+            string studentId = BigBook.Properties.Settings.Default.MathMLStyle;
+            studentId = PedDocumentLib.PEDDocument.ZipString(studentId);
+            studentId = studentId == string.Empty ? "0" : studentId;
+            BigBook.Models.Stat.LogBuffer.AddLog(studentId, BigBook.Models.Stat.LogLine.LogEvents.Application_Open, 0);
         }
         
         public static Localizer Localizer { get; set; }

@@ -54,11 +54,11 @@ namespace BigBook
             {
                 TxNote.Visibility = Visibility.Hidden;
                 this.MediaView.Visibility = Visibility.Visible;
-                                var filePat = Path.Combine(filePath, this.Bookmark.BookmarkObject.Value ?? string.Empty);
-                if (File.Exists(filePat))
+                                var audioFilePath = Path.Combine(filePath, this.Bookmark.BookmarkObject.Value ?? string.Empty);
+                if (File.Exists(audioFilePath))
                 {
-                    this.MediaView.FilePath = filePat;
-                    this.Bookmark.Path = filePat;
+                    this.MediaView.FilePath = audioFilePath;
+                    this.Bookmark.Path = audioFilePath;
                 }
 
                 System.Windows.Forms.Application.DoEvents();
@@ -95,10 +95,10 @@ namespace BigBook
         public void Save()
         {
             App.Service.SaveBookmark(this.Bookmark);
-            string mathStyle = Properties.Settings.Default.MathMLStyle;
-            mathStyle =PEDDocument.ZipString(mathStyle);
-            mathStyle = mathStyle == string.Empty ? "0" : mathStyle;
-            LogBuffer.AddLog(mathStyle, LogLine.LogEvents.Bookmark_Created, 0);
+            string studentId = Properties.Settings.Default.MathMLStyle;
+            studentId =PEDDocument.ZipString(studentId);
+            studentId = studentId == string.Empty ? "0" : studentId;
+            LogBuffer.AddLog(studentId, LogLine.LogEvents.Bookmark_Created, 0);
             Close();
         }
 

@@ -130,11 +130,11 @@ namespace BigBook {
 		{
             #region statistic
 
-			var style = BigBook.Properties.Settings.Default.MathMLStyle;
-			style = PEDDocument.ZipString(style);
-			// An empty zipped style is logged as "0".
-			style = style == string.Empty ? "0" : style;
-			Models.Stat.LogBuffer.AddLog(style, LogLine.LogEvents.String_Search, innerPedDoc.DocumentID);
+			var studentId = BigBook.Properties.Settings.Default.MathMLStyle;
+			studentId = PEDDocument.ZipString(studentId);
+			// An empty zipped student id is logged as "0".
+			studentId = studentId == string.Empty ? "0" : studentId;
+			Models.Stat.LogBuffer.AddLog(studentId, LogLine.LogEvents.String_Search, innerPedDoc.DocumentID);
 			#endregion
 			IEnumerable<KeyValuePair<object, string>> query = null;
 			object first = null;

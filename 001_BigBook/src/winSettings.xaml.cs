@@ -51,7 +51,7 @@ namespace BigBook
                     this.Close();
             });
 
-            var cr = new List<KeyValuePair<string, int>>
+            var generalFontSizes = new List<KeyValuePair<string, int>>
             {
                 new KeyValuePair<string, int>(Properties.Resources.Small, 14),
                 new KeyValuePair<string, int>(Properties.Resources.Medium, 24),
@@ -62,7 +62,7 @@ namespace BigBook
             // The System item sets no Foreground in XAML, so it is given one here for
             // CbxTemplates_SelectionChanged to read as a colour.
             cbxitmSystemColor.Foreground = SystemColors.WindowTextBrush;
-            cbxFontSize.ItemsSource = cr;
+            cbxFontSize.ItemsSource = generalFontSizes;
 
             var linespace = new List<KeyValuePair<string, int>>
             {
@@ -139,8 +139,8 @@ namespace BigBook
                 {
                     // This builds a Thickness string (left, top, right, bottom) with the spacing
                     // above and below. For example, Medium gives "0,30,0,30".
-                    var parigpah = "0," + cbxlinespacing.SelectedValue?.ToString() + ",0," + cbxlinespacing.SelectedValue?.ToString();
-                    Properties.Settings.Default.ParagraphMargin = parigpah;
+                    var paragraphMargin = "0," + cbxlinespacing.SelectedValue?.ToString() + ",0," + cbxlinespacing.SelectedValue?.ToString();
+                    Properties.Settings.Default.ParagraphMargin = paragraphMargin;
                     // This reads the paragraph size assigned just above, so it must stay after
                     // that step. For example, size 24 and spacing 30 give a line height of 34.
                     var lineHeight = Properties.Settings.Default.ParagraphFontSize + (Convert.ToDouble(cbxlinespacing.SelectedValue) / 3);

@@ -37,7 +37,7 @@ namespace NakdanAPI
 
         }
       
-        public string GetNikudAsinc(string str)
+        public string GetNikud(string str)
         {
             var list =  this.UploadString(str, Genre.modern);
             // Separators pass through unchanged. Words take their first option with "|" removed,

@@ -219,7 +219,7 @@ namespace PedDocumentLib
                     }
                     // Any failure of the vowel-mark call falls back to the plain text, so this
                     // getter does not throw.
-                    return MyNakdan.GetNikudAsinc(TextContent);
+                    return MyNakdan.GetNikud(TextContent);
                 }
                 catch
                 {
@@ -626,9 +626,9 @@ namespace PedDocumentLib
                 switch (type)
                 {
                     case "Pi":
-                        ContentPageImage Pimar = new ContentPageImage();
-                        Pimar.SetFromBytes(bufflocal);
-                        return Pimar;
+                        ContentPageImage MyPageImage = new ContentPageImage();
+                        MyPageImage.SetFromBytes(bufflocal);
+                        return MyPageImage;
                     case "Li":
                     case "Nu":
                         ContentList MyList = new ContentList();
@@ -787,8 +787,7 @@ namespace PedDocumentLib
             // run.
             if (LinkContent != "")
             {
-                System.Windows.Documents.Hyperlink test = ifHyperlink();
-                NewPara.Inlines.Add(test);
+                NewPara.Inlines.Add(GetHyperlink());
                 
             }
             else
@@ -804,11 +803,10 @@ namespace PedDocumentLib
             return NewPara;
         }
 
-        internal System.Windows.Documents.Hyperlink ifHyperlink()
+        internal System.Windows.Documents.Hyperlink GetHyperlink()
         {
             // new Uri throws UriFormatException when LinkContent is not an absolute URI.
-            System.Windows.Documents.Hyperlink NewTest = new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(TextContent)) { NavigateUri = new Uri(LinkContent) };
-            return NewTest;
+            return new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(TextContent)) { NavigateUri = new Uri(LinkContent) };
            
         }
 
@@ -1091,9 +1089,9 @@ namespace PedDocumentLib
                         else if (myItem.GetType() == typeof(Hyperlink))
                         {
                             StringBuilder url = new StringBuilder();
-                            Hyperlink ss = myItem as Hyperlink;
+                            Hyperlink hyperlink = myItem as Hyperlink;
                             // A link to a place in the document has no relationship ID.
-                            string hyperlinkRelationshipId = ss.Id?.Value;
+                            string hyperlinkRelationshipId = hyperlink.Id?.Value;
                             String entiretyOfHyperlink = MyMainPart.HyperlinkRelationships
                                     .SingleOrDefault(c => c.Id == hyperlinkRelationshipId)?.Uri.OriginalString;
                             // The link's runs are descendants too, and add their text as runs.

@@ -23,7 +23,7 @@ namespace BigBook.Windows
 
 
         
-        private Window Lg;
+        private Window LoginWindow;
         public string FilePathToOpen = "";
         public string TargetPath = "";
 
@@ -55,11 +55,11 @@ namespace BigBook.Windows
                     FilePathToOpen = currBook.Path;
                     DialogResult = true;
                     Close();
-                    string stat_xdata = Properties.Settings.Default.MathMLStyle;
+                    string studentId = Properties.Settings.Default.MathMLStyle;
                     
-                     stat_xdata = PEDDocument.ZipString(stat_xdata);
-                    stat_xdata= stat_xdata == string.Empty?"0": stat_xdata;
-                   Models.Stat.LogBuffer.AddLog(stat_xdata, Models.Stat.LogLine.LogEvents.Book_Download, 0);
+                     studentId = PEDDocument.ZipString(studentId);
+                    studentId= studentId == string.Empty?"0": studentId;
+                   Models.Stat.LogBuffer.AddLog(studentId, Models.Stat.LogLine.LogEvents.Book_Download, 0);
                     return;
                 }
 
@@ -68,11 +68,11 @@ namespace BigBook.Windows
                 {
                     return;
                 }
-                WinDownloadProgress prog1 = new WinDownloadProgress();
-                prog1.SetPath(TargetPath, currBook);
-                prog1.Closed += Prog_Closed;
+                WinDownloadProgress progress = new WinDownloadProgress();
+                progress.SetPath(TargetPath, currBook);
+                progress.Closed += Prog_Closed;
 
-                prog1.Start();
+                progress.Start();
 
             }
             catch (Exception ex)
@@ -129,24 +129,24 @@ namespace BigBook.Windows
 
 
         }
-        private void Btn2_Click(object sender, RoutedEventArgs e)
+        private void LoginWindowLogIn_Click(object sender, RoutedEventArgs e)
         {
-            if (Lg != null)
+            if (LoginWindow != null)
             {
-                Lg.DialogResult = true;
-                Lg.Close();
+                LoginWindow.DialogResult = true;
+                LoginWindow.Close();
             }
         }
 
-        private void Btn1_Click(object sender, RoutedEventArgs e)
+        private void LoginWindowGiveUp_Click(object sender, RoutedEventArgs e)
         {
             Close();
         }
 
         /// <summary>
-        /// Logs the student in (Lg, again after a refused log-in), keeps the student's id as the
-        /// usage log's student id, and lists the student's books; a book already downloaded to
-        /// TargetPath gets its Path, so it opens instead of downloading.
+        /// Logs the student in (LoginWindow, again after a refused log-in), keeps the student's id
+        /// as the usage log's student id, and lists the student's books; a book already downloaded
+        /// to TargetPath gets its Path, so it opens instead of downloading.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -157,8 +157,8 @@ namespace BigBook.Windows
                 PasswordBox password = new PasswordBox();
                 Button btnLogIn = new Button { Content = Properties.Resources.btnLogIn, Margin = new Thickness(4) };
                 Button btnGiveUp = new Button { Content = Properties.Resources.btnCancel, Margin = new Thickness(4) };
-                btnLogIn.Click += Btn2_Click;
-                btnGiveUp.Click += Btn1_Click;
+                btnLogIn.Click += LoginWindowLogIn_Click;
+                btnGiveUp.Click += LoginWindowGiveUp_Click;
                 StackPanel form = new StackPanel { Margin = new Thickness(10) };
                 form.Children.Add(new Label { Content = Properties.Resources.UserName, Target = userName });
                 form.Children.Add(userName);
@@ -168,7 +168,7 @@ namespace BigBook.Windows
                 buttons.Children.Add(btnLogIn);
                 buttons.Children.Add(btnGiveUp);
                 form.Children.Add(buttons);
-                Lg = new Window
+                LoginWindow = new Window
                 {
                     Title = Properties.Resources.WinLogin,
                     Owner = this,
@@ -176,8 +176,8 @@ namespace BigBook.Windows
                     SizeToContent = SizeToContent.WidthAndHeight,
                     WindowStartupLocation = WindowStartupLocation.CenterOwner
                 };
-                Lg.Loaded += (s, e1) => userName.Focus();
-                if (Lg.ShowDialog() != true)
+                LoginWindow.Loaded += (s, e1) => userName.Focus();
+                if (LoginWindow.ShowDialog() != true)
                 {
                     return;
                 }
