@@ -326,8 +326,6 @@ namespace BigBook {
 						return;
 					}
 					SearchText();
-
-					var a = SearchResults.Value.Any();
 					return;
 				}
 			}

@@ -28,9 +28,7 @@ namespace NakdanAPI
            var strJson = JsonConvert.SerializeObject(new {Genre= genre.ToString(),Data = str });
             var strJsonbyte = Encoding.UTF8.GetBytes(strJson);
 
-            byte[] response = null;
-          
-            response = this.UploadData(
+            byte[] response = this.UploadData(
                  BaseUrl, strJsonbyte);
               
             return JsonConvert.DeserializeObject<WordOptions[]>(Encoding.UTF8.GetString(response));

@@ -42,8 +42,7 @@ namespace PedDocumentLib
             this.ID = r.ReadInt32();
             r.ReadString();
             long Len = r.ReadInt64();
-            byte[] bufferByte = new byte[Len];
-            bufferByte = r.ReadBytes((int)Len);
+            byte[] bufferByte = r.ReadBytes((int)Len);
             base.SetFromBytes(bufferByte);
             this.SeperationIndex = r.ReadInt32();
             return true;

@@ -135,7 +135,7 @@ namespace PedDocumentLib
 
                 do
                 {
-                    i = LastPointer + (MyValue.Substring(LastPointer).IndexOf(char.Parse("~")));
+                    i = LastPointer + (MyValue.Substring(LastPointer).IndexOf('~'));
                     if (LastPointer >= MyValue.Length) break;
                     if (i >= 0 && i >= LastPointer)
                     {

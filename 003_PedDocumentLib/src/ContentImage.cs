@@ -113,10 +113,9 @@ namespace PedDocumentLib
             MemoryStream ms = new MemoryStream(buff);
             BinaryReader r = new BinaryReader(ms);
             this.ID = r.ReadInt32();
-            String t = r.ReadString();
+            r.ReadString();
             long Len = r.ReadInt64();
-            byte[] bufferByte = new byte[Len];
-            bufferByte = r.ReadBytes((int)Len);
+            byte[] bufferByte = r.ReadBytes((int)Len);
             base.SetFromBytes(bufferByte);
             this.pBitmapp = new BitmapImage();
             this.pBitmapp.BeginInit();
@@ -173,30 +172,30 @@ namespace PedDocumentLib
         {
             try
             {
-                if (!((OpenXmlElement)MyChunk).InnerXml.Contains("shape") &&
-                    !((OpenXmlElement)MyChunk).InnerXml.Contains("pict") &&
-                    !((OpenXmlElement)MyChunk).InnerXml.Contains("image") &&
-                    !((OpenXmlElement)MyChunk).InnerXml.Contains("Image") &&
-                    !((OpenXmlElement)MyChunk).InnerXml.Contains("img") &&
-                    !((OpenXmlElement)MyChunk).InnerXml.Contains("Img"))
+                if (!MyChunk.InnerXml.Contains("shape") &&
+                    !MyChunk.InnerXml.Contains("pict") &&
+                    !MyChunk.InnerXml.Contains("image") &&
+                    !MyChunk.InnerXml.Contains("Image") &&
+                    !MyChunk.InnerXml.Contains("img") &&
+                    !MyChunk.InnerXml.Contains("Img"))
                     return false;
 
-                DocumentFormat.OpenXml.Drawing.Blip blip = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Blip>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Blip>();
-                DocumentFormat.OpenXml.Office.Drawing.Drawing drawing = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Office.Drawing.Drawing>().FirstOrDefault<DocumentFormat.OpenXml.Office.Drawing.Drawing>();
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline inline = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline>();
-                DocumentFormat.OpenXml.Drawing.Picture picture = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Picture>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Picture>();
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent extent = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>();
-                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent effectExtent = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent>();
-                DocumentFormat.OpenXml.Drawing.SourceRectangle sourceRectangle = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.SourceRectangle>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.SourceRectangle>();
-                DocumentFormat.OpenXml.Drawing.Shape shape = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Drawing.Shape>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Shape>();
-                DocumentFormat.OpenXml.Vml.ImageData imageData = ((OpenXmlElement)MyChunk).Descendants<DocumentFormat.OpenXml.Vml.ImageData>().FirstOrDefault<DocumentFormat.OpenXml.Vml.ImageData>();
+                DocumentFormat.OpenXml.Drawing.Blip blip = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Blip>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Blip>();
+                DocumentFormat.OpenXml.Office.Drawing.Drawing drawing = MyChunk.Descendants<DocumentFormat.OpenXml.Office.Drawing.Drawing>().FirstOrDefault<DocumentFormat.OpenXml.Office.Drawing.Drawing>();
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline inline = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.Inline>();
+                DocumentFormat.OpenXml.Drawing.Picture picture = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Picture>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Picture>();
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent extent = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>();
+                DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent effectExtent = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Wordprocessing.EffectExtent>();
+                DocumentFormat.OpenXml.Drawing.SourceRectangle sourceRectangle = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.SourceRectangle>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.SourceRectangle>();
+                DocumentFormat.OpenXml.Drawing.Shape shape = MyChunk.Descendants<DocumentFormat.OpenXml.Drawing.Shape>().FirstOrDefault<DocumentFormat.OpenXml.Drawing.Shape>();
+                DocumentFormat.OpenXml.Vml.ImageData imageData = MyChunk.Descendants<DocumentFormat.OpenXml.Vml.ImageData>().FirstOrDefault<DocumentFormat.OpenXml.Vml.ImageData>();
                 string img = "";
                 ImagePart image = null;
                 if (imageData != null)
-                    img = ((object)imageData.RelationshipId).ToString();
+                    img = imageData.RelationshipId.ToString();
                 if (blip != null)
                     img = blip.Embed.Value;
-                image = (ImagePart)((OpenXmlPartContainer)MyMainPart).GetPartById(img);
+                image = (ImagePart)MyMainPart.GetPartById(img);
                 bool Meta = false;
                 bool Jpeg = false;
                 bool Png = false;
@@ -268,9 +267,8 @@ namespace PedDocumentLib
 
         internal override System.Windows.Documents.Block GetBlock()
         {
-            System.Windows.Documents.Paragraph p = new System.Windows.Documents.Paragraph();
             System.Windows.Controls.Image img = new System.Windows.Controls.Image();
-            img.Source =(ImageSource) Bitmap;
+            img.Source = Bitmap;
             return new System.Windows.Documents.BlockUIContainer(img);
         }
      

@@ -114,15 +114,14 @@ namespace PedDocumentLib
             }
             for (int i = 0; i < rowNum; i++)
             {
-                int c = 0;
-                c = r.ReadInt32();
+                int c = r.ReadInt32();
                 if (c < 0 || c > ms.Length - ms.Position)
                 {
                     throw new InvalidDataException("Table cell count is out of range.");
                 }
                 for (int j = 0; j < c; j++)
                 {
-                    Rows[i].Add((ContentObject)ContentObject.CreateFromStream(ms, false));
+                    Rows[i].Add(ContentObject.CreateFromStream(ms, false));
                 }
             }
             return true;
@@ -167,8 +166,7 @@ namespace PedDocumentLib
             ms.Seek(cur, SeekOrigin.Begin);
             w.Write(lengh);
             w.Flush();
-            byte[] b = ms.ToArray();
-            return b;
+            return ms.ToArray();
         }
         public override string ToString()
         {

@@ -95,7 +95,7 @@ namespace BigBook.Windows
             string filename = title;
             foreach (char invalidChar in System.IO.Path.GetInvalidFileNameChars())
             {
-                filename = filename.Replace(invalidChar, "_".ToCharArray()[0]);
+                filename = filename.Replace(invalidChar, '_');
             }
             return folder + "\\" + filename + ".edu";
         }
@@ -105,7 +105,7 @@ namespace BigBook.Windows
             string filename = SourceBook.Title;
             foreach (char invalidChar in System.IO.Path.GetInvalidFileNameChars())
             {
-                filename = filename.Replace(invalidChar, "_".ToCharArray()[0]);
+                filename = filename.Replace(invalidChar, '_');
             }
 
             return TargetFolder.FullName + "\\" + filename + ".clfb";

@@ -18,8 +18,6 @@ namespace BigBook.Models.Stat
 
         static LogBuffer()
         {
-            mLogLines = null;
-            mPath = string.Empty;
             mLogLines = new List<LogLine>();
             // The file lives in the user data folder, so each user keeps a separate buffer.
             mPath = System.IO.Path.Combine(Helpers.UserDataFolder, "log.json");
